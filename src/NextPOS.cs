@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class NextPOS : MonoBehaviour
+{
+	public static int Count;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PauseMenu : MonoBehaviour
+{
+	public static bool isPaused;
+}

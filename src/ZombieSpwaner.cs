@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ZombieSpwaner : MonoBehaviour
+{
+	public static int count;
+}
